@@ -739,7 +739,7 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
 
     public void BuyDiamon_2()
     {
-        string flag = U3dCallSDKReturnString(ADsID.Gem_300)[0];
+        U3dCallSDKReturnString(ADsID.Gem_300);
 
     }
 
@@ -751,7 +751,7 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
 
     public void BuyDiamon_4()
     {
-        string flag = U3dCallSDKReturnString(ADsID.Gem_500)[0];
+        U3dCallSDKReturnString(ADsID.Gem_500);
 
     }
 
@@ -763,7 +763,7 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
 
     public void BuyDiamon_6()
     {
-        string flag = U3dCallSDKReturnString(ADsID.Gem_1000)[0];
+        U3dCallSDKReturnString(ADsID.Gem_1000);
 
     }
 
@@ -775,7 +775,7 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
 
     public void BuyDiamon_10()
     {
-        string flag = U3dCallSDKReturnString(ADsID.Gem_3000)[0];
+        U3dCallSDKReturnString(ADsID.Gem_3000);
     }
 
 
@@ -887,7 +887,6 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
         if (!string.IsNullOrEmpty(s))
         {
             var strs = s.Split('|');
-            string arg = (strs.Length == 2) ? strs[1] : string.Empty;
             Debug.Log("SDKCallU3D.strs[0]:"+ strs[0]);
             if (int.Parse(strs[0])>= 50 && int.Parse(strs[0]) <= 100)
             {
@@ -1042,7 +1041,6 @@ public class UnityCallSDK : Singleton<UnityCallSDK>
                    
                     break;
                 case "115":
-                    bool _flag = PlayerPrefs.GetInt("MusicOnOrOff") != 0 ? true : false;
                     isOffOrOn = PlayerPrefs.GetInt("SoundOnOrOff") != 0 ? true : false;
                     break;
                 case "801":
